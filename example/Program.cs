@@ -27,8 +27,12 @@ public static class Game
     static void Play(string line)
     {
         var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries).ToList();
-        int count = words.Count > 0 && int.TryParse(words[0], out var n) ? n : 1;
-        if (count != 1 || words.FirstOrDefault() == "1") words.RemoveAt(0);
+        int count = 1;
+        if (words.Count > 0 && int.TryParse(words[0], out var n))
+        {
+            count = n;
+            words.RemoveAt(0);
+        }
         for (int i = 0; i < count && !Engine.QuitCalled; i++)
         {
             if (words.FirstOrDefault() == "show") { Show(); continue; }
