@@ -27,8 +27,8 @@ public class Fade : MonoBehaviour
     {
         if ((opacite > 0) && (baisse == 1))
         {
-            GetComponent<SpriteRenderer>().color = new Color(0f, 0f, 0f, opacite);
             opacite -= speed;
+            GetComponent<SpriteRenderer>().color = new Color(0f, 0f, 0f, opacite);
             if (opacite <= 0)
             {
                 baisse = 0;

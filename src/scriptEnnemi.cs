@@ -40,8 +40,8 @@ public class scriptEnnemi : MonoBehaviour
     void Update()
     {
 
-        // One child means no waypoints; allergy freezes the enemy.
-        if (allergy || transform.childCount == 1) { return; }
+        // Fewer than two points leave nowhere to go from the spawn; allergy freezes the enemy.
+        if (allergy || listPoint.Count < 2) { return; }
         Vector2 direction = new Vector2(dirH, dirV);
         direction *= speed;
         character.AddForce(direction);
@@ -53,6 +53,7 @@ public class scriptEnnemi : MonoBehaviour
             character.velocity = new Vector3(0, 0, 0);
             Vector3 v = this.transform.position;
             v.Set(listPoint[iPoint].x, listPoint[iPoint].y, 0);
+            this.transform.position = v;
             // With loop, stepping past the last point wraps to 0; without it, the walk reverses.
             iPoint += sens;
             if (loop && iPoint == listPoint.Count)
@@ -73,7 +74,7 @@ public class scriptEnnemi : MonoBehaviour
     }
     private void calculeDirection()
     {
-        if (this.transform.childCount == 1) { return; }
+        if (listPoint.Count < 2) { return; }
         float x, y;
         x = listPoint[iPoint].x - this.transform.position.x;
         y = listPoint[iPoint].y - this.transform.position.y;

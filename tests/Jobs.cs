@@ -159,6 +159,23 @@ public class Jobs
     }
 
     [Fact]
+    public void EnemyWithOneWaypointStaysAtItsSpawnWithoutErrors()
+    {
+        Load("Level1");
+        var enemy = new GameObject("Guard");
+        enemy.AddComponent<Rigidbody2D>();
+        enemy.AddComponent<scriptEnnemi>().speed = 3;
+        foreach (var name in new[] { "Spawn", "Toxines" }) new GameObject(name).transform.parent = enemy.transform;
+        var log = new System.IO.StringWriter();
+        var console = Console.Out;
+        Console.SetOut(log);
+        try { Run(20); }
+        finally { Console.SetOut(console); }
+        Assert.DoesNotContain("Guard", log.ToString());
+        Assert.Equal(new Vector3(0, 0, 0), enemy.transform.position);
+    }
+
+    [Fact]
     public void CameraSweepsWithinItsBounds()
     {
         Load("Level1");
